@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Media;
+using Autodesk.AutoCAD.DatabaseServices;
+
+namespace BlockConverter
+{
+    public sealed partial class BlockItem : INotifyPropertyChanged
+    {
+        private bool selec;
+        private ImageSource icono;
+
+        public BlockItem()
+        {
+            ListaRefs = new List<BlockInstance>();
+            // New items start selected, so the grid opens with every block checked.
+            Selec = true;
+        }
+
+        /// <summary>
+        /// The opcion argument is not used in this constructor.
+        /// </summary>
+        public BlockItem(BlockTableRecord btr, bool opcion = false) : this()
+        {
+            DBtr = btr;
+            ObjId = DBtr.ObjectId;
+            NombreBloque = DBtr.Name;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public bool Selec
+        {
+            get { return selec; }
+            set
+            {
+                selec = value;
+                OnPropertyChanged("Selec");
+            }
+        }
+
+        public int NumRefs
+        {
+            // Counts only the instances added to ListaRefs, not every reference in the drawing.
+            get { return ListaRefs.Count; }
+        }
+
+        public string NombreBloque { get; private set; }
+        public BlockTableRecord DBtr { get; private set; }
+        public List<BlockInstance> ListaRefs { get; private set; }
+        public ObjectId ObjId { get; private set; }
+
+        public ImageSource Icono
+        {
+            // Reads the shared static showIcons flag each time it is read. No change notification
+            // is raised when that flag changes.
+            get { return GetIcon(AppInfo.showIcons); }
+        }
+    }
+}

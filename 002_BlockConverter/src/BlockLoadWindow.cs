@@ -1,0 +1,122 @@
+namespace BlockConverter
+{
+    using Autodesk.AutoCAD.DatabaseServices;
+    using System;
+    using System.Collections.Generic;
+    using System.Diagnostics;
+    using System.Windows;
+    using System.Windows.Threading;
+
+    public sealed partial class BlockLoadWindow : Window
+    {
+        private readonly Database database;
+        private readonly Transaction transaction;
+        private SortedList<string, BlockItem> dynamicBlocks;
+        private DispatcherTimer startTimer;
+        private DispatcherTimer pollTimer;
+        private decimal tickCount;
+        private bool searchCompleted;
+        private readonly Stopwatch stopwatch;
+        private readonly double timeoutSeconds;
+        private readonly int tickInterval;
+
+        private BlockLoadWindow()
+        {
+            this.InitializeComponent();
+        }
+
+        public BlockLoadWindow(string message, Database database, Transaction transaction) : this()
+        {
+            this.StatusText.Text = message;
+            this.database = database;
+            this.transaction = transaction;
+            this.stopwatch = new Stopwatch();
+            this.stopwatch.Reset();
+            this.timeoutSeconds = 60.0;
+            this.tickInterval = 0x7d0;
+        }
+
+        private void StartSearch()
+        {
+            // The delegate is stored in a static field so the callback can call EndInvoke on the
+            // same instance.
+            BlockFinder.Search = new BlockFinder.BlockSearch(BlockFinder.aib);
+            BlockFinder.Search.BeginInvoke(this.database, this.transaction, "*DIN_ALINEACION*", new AsyncCallback(this.SearchCompleted), null);
+        }
+
+        /// <summary>
+        /// Runs on a worker thread; the UI thread reads the result only through the flag polled by
+        /// the timer.
+        /// </summary>
+        private void SearchCompleted(IAsyncResult result)
+        {
+            this.dynamicBlocks = BlockFinder.Search.EndInvoke(result);
+            this.searchCompleted = true;
+        }
+
+        private void Dpt1TimerTick2(object sender, EventArgs e)
+        {
+            // Until the background search sets the flag, every tick returns early; a null or empty
+            // result closes the window at once with DialogResult false.
+            if (this.searchCompleted)
+            {
+                if (this.dynamicBlocks != null)
+                {
+                    if (this.dynamicBlocks.Count != 0)
+                    {
+                        decimal previousCount;
+                        this.tickCount = (previousCount = this.tickCount) + 1.0M;
+                        // With a 60 second timeout and a 2000 tick interval, 60 / 2000 truncates
+                        // to 0, so this passes only on the first counted tick and closes on the
+                        // second.
+                        if (previousCount <= (int)(this.timeoutSeconds / this.tickInterval))
+                        {
+                            // The stopwatch is reset but never started here, so this elapsed check
+                            // depends on code that starts it.
+                            if (this.stopwatch.Elapsed.TotalSeconds <= this.timeoutSeconds)
+                            {
+                                return;
+                            }
+                        }
+                    }
+                }
+                this.pollTimer.Stop();
+                base.DialogResult = false;
+                this.Close();
+            }
+        }
+
+        private void Dpt1TimerTick1(object sender, EventArgs e)
+        {
+            // Stopped first so the search starts only once.
+            this.startTimer.Stop();
+            this.StartSearch();
+        }
+
+        public SortedList<string, BlockItem> ListaBloquesDin
+        {
+            get
+            {
+                return this.dynamicBlocks;
+            }
+        }
+
+        private void WindowLoaded(object sender, RoutedEventArgs e)
+        {
+            this.startTimer = new DispatcherTimer();
+            this.startTimer.Tick += new EventHandler(this.Dpt1TimerTick1);
+            // The TimeSpan arguments are days, hours, minutes, seconds and milliseconds, so this
+            // is 110 minutes, not milliseconds.
+            TimeSpan startInterval = new TimeSpan(0, 0, 110, 0, 0);
+            this.startTimer.Interval = startInterval;
+            this.startTimer.Start();
+            this.pollTimer = new DispatcherTimer();
+            this.pollTimer.Tick += new EventHandler(this.Dpt1TimerTick2);
+            // Also days, hours, minutes, seconds, milliseconds: 120 minutes plus tickInterval
+            // milliseconds.
+            TimeSpan pollInterval = new TimeSpan(0, 0, 120, 0, this.tickInterval);
+            this.pollTimer.Interval = pollInterval;
+            this.pollTimer.Start();
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
+using cyvivexFuncionesDibujo;
+
+namespace BlockConverter
+{
+    /// <summary>
+    /// Aggregates per-block ConversionStats for one drawing file; all totals are recomputed from
+    /// LInforme on every read.
+    /// </summary>
+    public sealed class ConversionReport
+    {
+        public ConversionReport(string archivo)
+        {
+            ArchivoDibujo = archivo;
+            Titulo = "Informe de conversión";
+            // SortedList keys by block name, so each name appears once and iteration runs in
+            // ordinal-sorted name order.
+            LInforme = new System.Collections.Generic.SortedList<string, ConversionStats>();
+        }
+
+        #region Propiedades
+        #region Privadas
+        #endregion
+
+        #region Públicas
+        internal System.Collections.Generic.SortedList<string, ConversionStats> LInforme { get; private set; }
+
+        /// <summary>
+        /// Counts every block in the report, selected or not; the Selected* totals below only count
+        /// entries marked Seleccionado.
+        /// </summary>
+        public int BlockCount { get { return LInforme.Count; } }
+        public int UnpurgedItemCount { get { return LInforme.Count(v => !v.Value.Purgado); } }
+        /// <summary>
+        /// Unlike the other field and reference totals, this one includes unselected entries.
+        /// </summary>
+        public int ConvertedFieldTotal { get { return LInforme.Sum(v => v.Value.NumCamposConvert); } }
+        public int SelectedFailedRefsTotal { get { return LInforme.Where(v => v.Value.Seleccionado).Sum(v => v.Value.NumRefError); } }
+        public int SelectedRefsTotal { get { return LInforme.Where(v => v.Value.Seleccionado).Sum(v => v.Value.NumRefConvert); } }
+        public int SelectedConvertedTotal { get { return LInforme.Where(v => v.Value.Seleccionado).Sum(v => v.Value.NumCamposConvert); } }
+        public int SelectedFailedTotal { get { return LInforme.Where(v => v.Value.Seleccionado).Sum(v => v.Value.NumCamposError); } }
+
+        public int SelectedCount { get { return LInforme.Count(v => v.Value.Seleccionado); } }
+        public int PurgedItemCount { get { return LInforme.Count(v => v.Value.Purgado); } }
+        #endregion
+
+        public string Titulo { get; set; }
+        public string ArchivoDibujo { get; set; }
+        #endregion
+    }
+}
