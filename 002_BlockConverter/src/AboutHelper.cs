@@ -1,3 +1,6 @@
+using System;
+using System.Windows.Forms;
+
 namespace BlockConverter
 {
     internal sealed partial class AboutHelper
@@ -8,6 +11,23 @@ namespace BlockConverter
         /// </summary>
         private AboutHelper()
         {
+        }
+
+        internal static void ShowAbout(IntPtr owner)
+        {
+            string texto = AppInfo.ProductTitle + AppInfo.ProductVersion + "\n" + AppInfo.HostVersionRange + "\n\n"
+                + Messages.MSG_progDescrp + "\n\n" + AppInfo.Copyright + "\n" + AppInfo.WebsiteUrl + "\n" + AppInfo.SupportEmail;
+            MessageBox.Show(new OwnerWindow(owner), texto, AppInfo.ProductTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private sealed class OwnerWindow : IWin32Window
+        {
+            internal OwnerWindow(IntPtr handle)
+            {
+                Handle = handle;
+            }
+
+            public IntPtr Handle { get; private set; }
         }
     }
 }

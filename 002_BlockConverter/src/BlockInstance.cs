@@ -12,7 +12,7 @@ namespace BlockConverter
         /// a DBObj. If the object is not a block reference, or its definition is a layout, xref,
         /// overlay or dependent block, the constructor returns early and EsReferencia stays false.
         /// </summary>
-        private BlockInstance(ObjectId id, ref Transaction trans)
+        internal BlockInstance(ObjectId id, ref Transaction trans)
         {
             ObjId = id;
             EsReferencia = false;

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using Autodesk.AutoCAD.DatabaseServices;
 
 namespace BlockConverter
@@ -55,6 +58,36 @@ namespace BlockConverter
             // Reads the shared static showIcons flag each time it is read. No change notification
             // is raised when that flag changes.
             get { return GetIcon(AppInfo.showIcons); }
+        }
+
+        private void OnPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+
+        public ImageSource GetIcon(bool mostrar)
+        {
+            return CrearIcono(mostrar, DBtr, ref icono);
+        }
+
+        /// <summary>
+        /// Null when mostrar is false; else the record's preview as a WPF image, made on the first
+        /// call and kept in icono.
+        /// </summary>
+        internal static ImageSource CrearIcono(bool mostrar, BlockTableRecord registro, ref ImageSource icono)
+        {
+            if (!mostrar)
+                return null;
+            if (icono == null && registro.PreviewIcon != null)
+            {
+                using (MemoryStream flujo = new MemoryStream())
+                {
+                    registro.PreviewIcon.Save(flujo, ImageFormat.Png);
+                    flujo.Position = 0;
+                    icono = BitmapFrame.Create(flujo, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
+                }
+            }
+            return icono;
         }
     }
 }

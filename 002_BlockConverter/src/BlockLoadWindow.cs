@@ -36,12 +36,17 @@ namespace BlockConverter
             this.tickInterval = 0x7d0;
         }
 
+        /// <summary>
+        /// The block names that the search looks for, as a wildcard pattern.
+        /// </summary>
+        internal const string SearchPattern = "*DIN_ALINEACION*";
+
         private void StartSearch()
         {
             // The delegate is stored in a static field so the callback can call EndInvoke on the
             // same instance.
             BlockFinder.Search = new BlockFinder.BlockSearch(BlockFinder.aib);
-            BlockFinder.Search.BeginInvoke(this.database, this.transaction, "*DIN_ALINEACION*", new AsyncCallback(this.SearchCompleted), null);
+            BlockFinder.Search.BeginInvoke(this.database, this.transaction, SearchPattern, new AsyncCallback(this.SearchCompleted), null);
         }
 
         /// <summary>
@@ -105,16 +110,15 @@ namespace BlockConverter
         {
             this.startTimer = new DispatcherTimer();
             this.startTimer.Tick += new EventHandler(this.Dpt1TimerTick1);
-            // The TimeSpan arguments are days, hours, minutes, seconds and milliseconds, so this
-            // is 110 minutes, not milliseconds.
-            TimeSpan startInterval = new TimeSpan(0, 0, 110, 0, 0);
+            // The TimeSpan arguments are days, hours, minutes, seconds and milliseconds: 110
+            // milliseconds.
+            TimeSpan startInterval = new TimeSpan(0, 0, 0, 0, 110);
             this.startTimer.Interval = startInterval;
             this.startTimer.Start();
             this.pollTimer = new DispatcherTimer();
             this.pollTimer.Tick += new EventHandler(this.Dpt1TimerTick2);
-            // Also days, hours, minutes, seconds, milliseconds: 120 minutes plus tickInterval
-            // milliseconds.
-            TimeSpan pollInterval = new TimeSpan(0, 0, 120, 0, this.tickInterval);
+            // Also days, hours, minutes, seconds, milliseconds: tickInterval milliseconds.
+            TimeSpan pollInterval = new TimeSpan(0, 0, 0, 0, this.tickInterval);
             this.pollTimer.Interval = pollInterval;
             this.pollTimer.Start();
         }

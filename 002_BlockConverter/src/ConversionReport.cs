@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Net;
+using System.Text;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -54,5 +56,29 @@ namespace BlockConverter
         public string Titulo { get; set; }
         public string ArchivoDibujo { get; set; }
         #endregion
+
+        /// <summary>
+        /// The report as a page: Messages.InformeMasterTxt filled with the charset of
+        /// Encoding.Default (which ReportViewerWindow writes the file with), the title, the drawing,
+        /// the totals and one row per block.
+        /// </summary>
+        public string InformeHtml()
+        {
+            StringBuilder filas = new StringBuilder();
+            foreach (ConversionStats datos in LInforme.Values)
+            {
+                filas.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td>{6}</td></tr>",
+                    WebUtility.HtmlEncode(datos.Name), SiNo(datos.Seleccionado), datos.NumRefConvert, datos.NumRefError,
+                    datos.NumCamposConvert, datos.NumCamposError, SiNo(datos.Purgado));
+            }
+            return string.Format(Messages.InformeMasterTxt, Encoding.Default.WebName, WebUtility.HtmlEncode(Titulo),
+                WebUtility.HtmlEncode(ArchivoDibujo), BlockCount, SelectedCount, SelectedRefsTotal, SelectedFailedRefsTotal,
+                SelectedConvertedTotal, SelectedFailedTotal, ConvertedFieldTotal, PurgedItemCount, UnpurgedItemCount, filas);
+        }
+
+        private static string SiNo(bool valor)
+        {
+            return valor ? "Sí" : "No";
+        }
     }
 }

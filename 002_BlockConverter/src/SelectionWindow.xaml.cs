@@ -8,6 +8,11 @@ namespace BlockConverter
     {
         internal ObservableCollection<BlockItem> blocks;
 
+        private SelectionWindow()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Chains to this() so that InitializeComponent has built blocksGrid and statusText before
         /// they are used. A null list closes the window at once, and blocks then stays null.

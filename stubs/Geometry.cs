@@ -1,0 +1,20 @@
+// Stand-in for AutoCAD's Autodesk.AutoCAD.Geometry namespace: only the point that block references
+// are inserted at.
+namespace Autodesk.AutoCAD.Geometry
+{
+    public struct Point3d
+    {
+        public static readonly Point3d Origin = new Point3d(0, 0, 0);
+
+        public Point3d(double x, double y, double z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
+
+        public double X { get; private set; }
+        public double Y { get; private set; }
+        public double Z { get; private set; }
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.Colors;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using BlockConverter.Example;
+using Xunit;
+
+namespace BlockConverter.Tests
+{
+    public class CadModelsTests
+    {
+        [Theory]
+        [InlineData(0, ColorMethod.ByBlock, 0)]
+        [InlineData(256, ColorMethod.ByLayer, 256)]
+        [InlineData(1, ColorMethod.ByAci, 1)]
+        [InlineData(255, ColorMethod.ByAci, 255)]
+        public void LayerColorIndexChoosesTheColorMethod(short indice, ColorMethod metodo, short esperado)
+        {
+            CadModels.LayerDefinition capa = new CadModels.LayerDefinition("CAPA");
+            capa.ColorIndex = indice;
+            Assert.Equal(metodo, capa.Color.ColorMethod);
+            Assert.Equal(esperado, capa.Color.ColorIndex);
+        }
+
+        [Theory]
+        [InlineData(-1)]
+        [InlineData(257)]
+        public void LayerColorIndexOutOfRangeThrowsAndKeepsTheColor(short indice)
+        {
+            CadModels.LayerDefinition capa = new CadModels.LayerDefinition("CAPA");
+            Color antes = capa.Color;
+            Autodesk.AutoCAD.Runtime.Exception error = Assert.Throws<Autodesk.AutoCAD.Runtime.Exception>(() => capa.ColorIndex = indice);
+            Assert.Equal(Autodesk.AutoCAD.Runtime.ErrorStatus.OutOfRange, error.ErrorStatus);
+            Assert.Same(antes, capa.Color);
+        }
+
+        internal static Database DatabaseWithCustomProperties(object valor)
+        {
+            Database db = new Database(true, true);
+            DatabaseSummaryInfoBuilder builder = new DatabaseSummaryInfoBuilder(db.SummaryInfo);
+            builder.Title = "Planta";
+            builder.CustomPropertyTable.Add("Proyecto", "P-01");
+            builder.CustomPropertyTable.Add("Revisión", valor);
+            db.SummaryInfo = builder.ToDatabaseSummaryInfo();
+            return db;
+        }
+
+        internal static Dictionary<string, string> CustomProperties(object summary)
+        {
+            foreach (FieldInfo campo in summary.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+            {
+                if (campo.FieldType == typeof(Dictionary<string, string>))
+                    return (Dictionary<string, string>)campo.GetValue(summary);
+            }
+            return null;
+        }
+
+        [Fact]
+        public void SummaryInfoReadsStringCustomPropertiesAndRefusesOthers()
+        {
+            CadModels.DrawingSummaryInfo info = new CadModels.DrawingSummaryInfo(DatabaseWithCustomProperties("B"));
+            Assert.Equal("Planta", info.Title);
+            Dictionary<string, string> propiedades = CustomProperties(info);
+            Assert.Equal(2, propiedades.Count);
+            Assert.Equal("B", propiedades["Revisión"]);
+
+            Assert.Throws<InvalidCastException>(() => new CadModels.DrawingSummaryInfo(DatabaseWithCustomProperties(2)));
+        }
+
+        [Fact]
+        public void ObsoleteReferenceInfoReadsADynamicReferenceAndEndsTheTransaction()
+        {
+            Document doc = Drawing.Open();
+            ObjectId dinamica;
+            ObjectId estatica;
+            using (Transaction trans = doc.TransactionManager.StartTransaction())
+            {
+                ObjectId definicion = DrawingBuilder.AddBlock(trans, doc.Database, "DIN", 1);
+                ObjectId estatico = DrawingBuilder.AddBlock(trans, doc.Database, "FIJO", 0, dynamic: false);
+                BlockTableRecord modelo = (BlockTableRecord)trans.GetObject(((BlockTable)trans.GetObject(doc.Database.BlockTableId, OpenMode.ForRead))[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                BlockReference referencia = new BlockReference(Point3d.Origin, definicion);
+                dinamica = modelo.AppendEntity(referencia);
+                referencia.DynamicBlockReferencePropertyCollection.Add(new DynamicBlockReferenceProperty("Distancia", 1.0));
+                referencia.DynamicBlockReferencePropertyCollection.Add(new DynamicBlockReferenceProperty("Visibilidad", "A", "A", "B"));
+                estatica = modelo.AppendEntity(new BlockReference(Point3d.Origin, estatico));
+            }
+
+            Transaction primera = doc.TransactionManager.StartTransaction();
+            CadModels.BlockReferenceInfo info = new CadModels.BlockReferenceInfo(dinamica);
+            Assert.True(info.EsValido);
+            Assert.Equal("DIN", info.NombreBloque);
+            Assert.Equal(2, info.NumProps);
+            Assert.True(primera.IsDisposed);
+
+            doc.TransactionManager.StartTransaction();
+            Assert.False(new CadModels.BlockReferenceInfo(estatica).EsValido);
+            Assert.Null(doc.TransactionManager.TopTransaction);
+        }
+    }
+}
