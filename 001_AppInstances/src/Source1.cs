@@ -14,6 +14,7 @@ using Autodesk.AutoCAD.EditorInput;
 using CyvivexGlobal;
 using CyvivexLoadPro;
 using FuncionesPropias;
+using BlockConverter;
 
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Application;
 #endregion ====== Using, global ==========
@@ -90,7 +91,7 @@ namespace App.Instances
     {
         private readonly Database db;
         private readonly Transaction tr;
-        private SortedList<string, ValoresDinamicosBloqueDPT1> listaBloquesDin;
+        private SortedList<string, BlockItem> listaBloquesDin;
         private System.Windows.Threading.DispatcherTimer Dpt1Timer1;
         private System.Windows.Threading.DispatcherTimer Dpt1Timer2;
 
@@ -153,7 +154,7 @@ namespace App.Instances
             }
         }
 
-        public SortedList<string, ValoresDinamicosBloqueDPT1> ListaBloquesDin
+        public SortedList<string, BlockItem> ListaBloquesDin
         { get { return listaBloquesDin; } }
 
         private void WindowLoaded(object sender, RoutedEventArgs e)
@@ -175,8 +176,8 @@ namespace App.Instances
 
         private void lanzarAsincronismo()
         {
-            GeneradorListaBloques.Generador = new GeneradorListaBloques.DelegadoGenerarLista(GeneradorListaBloques.GenerarListaBloques);
-            IAsyncResult ar = GeneradorListaBloques.Generador.BeginInvoke(
+            BlockFinder.Search = new BlockFinder.BlockSearch(BlockFinder.aib);
+            IAsyncResult ar = BlockFinder.Search.BeginInvoke(
                                     db,
                                     tr,
                                     "*U*",
@@ -186,7 +187,7 @@ namespace App.Instances
 
         private void procesoTerminado(IAsyncResult resultado)
         {
-            listaBloquesDin = GeneradorListaBloques.Generador.EndInvoke(resultado);
+            listaBloquesDin = BlockFinder.Search.EndInvoke(resultado);
             finalizado = true;
         }
     }
