@@ -131,5 +131,18 @@ namespace App.Sentinels {
 
         ////////////// IMPLEMENTACION INTERFACE
         public event PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged(string propiedad)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propiedad));
+        }
+
+        /// <summary>
+        /// Null when mostrar is false; else the record's preview, made once and kept in icono.
+        /// </summary>
+        public ImageSource ObtenerIcono(bool mostrar)
+        {
+            return BlockConverter.BlockItem.CrearIcono(mostrar, TableRecord, ref icono);
+        }
     }
 }

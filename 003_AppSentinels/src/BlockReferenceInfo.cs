@@ -28,7 +28,7 @@ namespace App.Sentinels
 
         ////////// PARTE PRIVADA
         ///////// CONSTRUCTORES
-        private BlockReferenceInfo(ObjectId id, ref Transaction tr)
+        internal BlockReferenceInfo(ObjectId id, ref Transaction tr)
         {
             // objeto abierto lo tengo yo, porque vengo del hilo de la UI a partir de la seleccion en un formulario modal
             ObjId = id;
