@@ -41,7 +41,6 @@ namespace Autodesk.AutoCAD.Colors
     public enum TransparencyMethod
     {
         ByLayer = 0,
-        ByBlock = 1,
         ByAlpha = 2
     }
 

@@ -15,30 +15,22 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public enum OpenMode
     {
         ForRead = 0,
-        ForWrite = 1,
-        ForNotify = 2
+        ForWrite = 1
     }
 
     public enum AnnotativeStates
     {
-        NotApplicable = 0,
-        False = 1,
-        True = 2
+        False = 1
     }
 
     public enum LineWeight
     {
-        ByLineWeightDefault = -3,
-        ByBlock = -2,
         ByLayer = -1
     }
 
     public enum DynamicBlockReferencePropertyUnitsType
     {
-        NoUnits = 0,
-        Angular = 1,
-        Distance = 2,
-        Area = 3
+        NoUnits = 0
     }
 
     public struct ObjectId : IEquatable<ObjectId>
@@ -54,11 +46,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public static ObjectId Null
         {
             get { return new ObjectId(0); }
-        }
-
-        public bool IsNull
-        {
-            get { return value == 0; }
         }
 
         internal static ObjectId Next()
@@ -106,20 +93,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
             get { return ids.Count; }
         }
 
-        public ObjectId this[int index]
-        {
-            get { return ids[index]; }
-        }
-
-        public int Add(ObjectId id)
+        public void Add(ObjectId id)
         {
             ids.Add(id);
-            return ids.Count - 1;
-        }
-
-        public bool Contains(ObjectId id)
-        {
-            return ids.Contains(id);
         }
 
         public void Remove(ObjectId id)
@@ -224,7 +200,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         private readonly List<Field> fields = new List<Field>();
 
         public ObjectId ObjectId { get; internal set; }
-        public Database Database { get; internal set; }
+        internal Database Database { get; set; }
         public bool IsErased { get; private set; }
 
         public bool HasFields
@@ -372,11 +348,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             this.owner = owner;
         }
 
-        public int Count
-        {
-            get { return ids.Count; }
-        }
-
         public ObjectId AppendAttribute(AttributeReference attribute)
         {
             ObjectId id = owner.Database.Register(attribute);
@@ -430,11 +401,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public int Count
         {
             get { return properties.Count; }
-        }
-
-        public DynamicBlockReferenceProperty this[int index]
-        {
-            get { return properties[index]; }
         }
 
         /// <summary>Stand-in: the real collection is filled by the host.</summary>

@@ -23,8 +23,7 @@ namespace Autodesk.AutoCAD.Runtime
 
     public enum ErrorStatus
     {
-        OK = 0,
-        InvalidInput,
+        InvalidInput = 1,
         KeyNotFound,
         NotApplicable,
         OutOfRange,

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using App.Instances;
-using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.Geometry;
-using BlockConverter.Example;
 using Xunit;
 
 namespace BlockConverter.Tests
@@ -14,44 +11,18 @@ namespace BlockConverter.Tests
         [Fact]
         public void ReferenceReaderReadsDynamicReferencesAndReportsHostErrors()
         {
-            Document doc = Drawing.Open();
-            ObjectId dinamica;
-            ObjectId estatica;
-            ObjectId borrada;
-            using (Transaction trans = doc.TransactionManager.StartTransaction())
-            {
-                ObjectId definicion = DrawingBuilder.AddBlock(trans, doc.Database, "DIN", 1);
-                ObjectId estatico = DrawingBuilder.AddBlock(trans, doc.Database, "FIJO", 0, dynamic: false);
-                BlockTableRecord modelo = (BlockTableRecord)trans.GetObject(((BlockTable)trans.GetObject(doc.Database.BlockTableId, OpenMode.ForRead))[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
-                BlockReference referencia = new BlockReference(Point3d.Origin, definicion);
-                dinamica = modelo.AppendEntity(referencia);
-                referencia.DynamicBlockReferencePropertyCollection.Add(new DynamicBlockReferenceProperty("Distancia", 1.0));
-                estatica = modelo.AppendEntity(new BlockReference(Point3d.Origin, estatico));
-                BlockReference otra = new BlockReference(Point3d.Origin, definicion);
-                borrada = modelo.AppendEntity(otra);
-                otra.Erase();
-            }
+            ObjectId[] ids = Drawing.References(Drawing.Open(), new DynamicBlockReferenceProperty("Distancia", 1.0));
 
-            DrawingHelpers.BlockReferenceReader lector = new DrawingHelpers.BlockReferenceReader(dinamica);
+            DrawingHelpers.BlockReferenceReader lector = new DrawingHelpers.BlockReferenceReader(ids[0]);
             Assert.True(lector.EsValido);
             Assert.Equal("DIN", lector.NombreBloque);
             Assert.Equal("DIN", lector.NombreRef);
             Assert.Equal(1, lector.NumProps);
 
-            Assert.False(new DrawingHelpers.BlockReferenceReader(estatica).EsValido);
+            Assert.False(new DrawingHelpers.BlockReferenceReader(ids[1]).EsValido);
 
-            System.IO.TextWriter original = System.Console.Out;
-            System.IO.StringWriter salida = new System.IO.StringWriter();
-            System.Console.SetOut(salida);
-            try
-            {
-                Assert.False(new DrawingHelpers.BlockReferenceReader(borrada).EsValido);
-            }
-            finally
-            {
-                System.Console.SetOut(original);
-            }
-            Assert.Equal("Se ha producido una excepción: eWasErased", salida.ToString());
+            string linea = Drawing.CommandLine(() => Assert.False(new DrawingHelpers.BlockReferenceReader(ids[2]).EsValido));
+            Assert.Equal("Se ha producido una excepción: eWasErased", linea);
         }
 
         [Theory]
@@ -62,6 +33,7 @@ namespace BlockConverter.Tests
         {
             DrawingHelpers.LayerDefinition capa = new DrawingHelpers.LayerDefinition("CAPA");
             Assert.Equal(ColorMethod.ByColor, capa.Color.ColorMethod);
+            Assert.Equal(System.Drawing.Color.White.ToArgb(), capa.Color.ColorValue.ToArgb());
             capa.ColorIndex = indice;
             Assert.Equal(metodo, capa.Color.ColorMethod);
             Assert.Equal(indice, capa.Color.ColorIndex);

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -13,27 +11,11 @@ namespace BlockConverter.Tests
 {
     public class BlockConverterTests
     {
-        private static string CommandLine(Action action)
-        {
-            TextWriter original = Console.Out;
-            StringWriter salida = new StringWriter();
-            Console.SetOut(salida);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Console.SetOut(original);
-            }
-            return salida.ToString();
-        }
-
         [Fact]
         public void InitializeNamesTheProductAndTheCommand()
         {
             Drawing.Open();
-            string linea = CommandLine(() => new PluginEntry().Initialize());
+            string linea = Drawing.CommandLine(() => new PluginEntry().Initialize());
             Assert.Contains("Conversor de Bloques Dinámicos 1.5", linea);
             Assert.Contains("cyvivexBlDinAEstatico", linea);
         }
@@ -132,7 +114,7 @@ namespace BlockConverter.Tests
             using (Transaction trans = doc.TransactionManager.StartTransaction())
             {
                 string html = "sin ejecutar";
-                string linea = CommandLine(() => html = PluginEntry.Convertir(doc, trans, new SortedList<string, BlockItem>(), bloques => true));
+                string linea = Drawing.CommandLine(() => html = PluginEntry.Convertir(doc, trans, new SortedList<string, BlockItem>(), bloques => true));
                 Assert.Null(html);
                 Assert.Contains("No hay bloques dinámicos", linea);
 

@@ -4,8 +4,6 @@ using System.Reflection;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.Geometry;
-using BlockConverter.Example;
 using Xunit;
 
 namespace BlockConverter.Tests
@@ -74,29 +72,17 @@ namespace BlockConverter.Tests
         public void ObsoleteReferenceInfoReadsADynamicReferenceAndEndsTheTransaction()
         {
             Document doc = Drawing.Open();
-            ObjectId dinamica;
-            ObjectId estatica;
-            using (Transaction trans = doc.TransactionManager.StartTransaction())
-            {
-                ObjectId definicion = DrawingBuilder.AddBlock(trans, doc.Database, "DIN", 1);
-                ObjectId estatico = DrawingBuilder.AddBlock(trans, doc.Database, "FIJO", 0, dynamic: false);
-                BlockTableRecord modelo = (BlockTableRecord)trans.GetObject(((BlockTable)trans.GetObject(doc.Database.BlockTableId, OpenMode.ForRead))[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
-                BlockReference referencia = new BlockReference(Point3d.Origin, definicion);
-                dinamica = modelo.AppendEntity(referencia);
-                referencia.DynamicBlockReferencePropertyCollection.Add(new DynamicBlockReferenceProperty("Distancia", 1.0));
-                referencia.DynamicBlockReferencePropertyCollection.Add(new DynamicBlockReferenceProperty("Visibilidad", "A", "A", "B"));
-                estatica = modelo.AppendEntity(new BlockReference(Point3d.Origin, estatico));
-            }
+            ObjectId[] ids = Drawing.References(doc, new DynamicBlockReferenceProperty("Distancia", 1.0), new DynamicBlockReferenceProperty("Visibilidad", "A", "A", "B"));
 
             Transaction primera = doc.TransactionManager.StartTransaction();
-            CadModels.BlockReferenceInfo info = new CadModels.BlockReferenceInfo(dinamica);
+            CadModels.BlockReferenceInfo info = new CadModels.BlockReferenceInfo(ids[0]);
             Assert.True(info.EsValido);
             Assert.Equal("DIN", info.NombreBloque);
             Assert.Equal(2, info.NumProps);
             Assert.True(primera.IsDisposed);
 
             doc.TransactionManager.StartTransaction();
-            Assert.False(new CadModels.BlockReferenceInfo(estatica).EsValido);
+            Assert.False(new CadModels.BlockReferenceInfo(ids[1]).EsValido);
             Assert.Null(doc.TransactionManager.TopTransaction);
         }
     }

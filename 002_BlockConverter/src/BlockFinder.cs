@@ -27,6 +27,27 @@ namespace BlockConverter
         public static SortedList<string, BlockItem> aib(Database db, Transaction trans, string nombre)
         {
             SortedList<string, BlockItem> bloques = new SortedList<string, BlockItem>();
+            foreach (ObjectId id in EntidadesDePresentaciones(db, trans))
+            {
+                BlockInstance instancia = new BlockInstance(id, ref trans);
+                if (!instancia.EsReferencia || !instancia.EsDinamico || !CoincideNombre(instancia.NombreBloque, nombre))
+                    continue;
+                BlockItem bloque;
+                if (!bloques.TryGetValue(instancia.NombreBloque, out bloque))
+                {
+                    bloque = new BlockItem(instancia.DBtr);
+                    bloques.Add(instancia.NombreBloque, bloque);
+                }
+                bloque.ListaRefs.Add(instancia);
+            }
+            return bloques;
+        }
+
+        /// <summary>
+        /// The ids of the entities of every layout record (model and paper space).
+        /// </summary>
+        internal static IEnumerable<ObjectId> EntidadesDePresentaciones(Database db, Transaction trans)
+        {
             BlockTable tabla = (BlockTable)trans.GetObject(db.BlockTableId, OpenMode.ForRead);
             foreach (ObjectId idRegistro in tabla)
             {
@@ -34,20 +55,8 @@ namespace BlockConverter
                 if (!registro.IsLayout)
                     continue;
                 foreach (ObjectId id in registro)
-                {
-                    BlockInstance instancia = new BlockInstance(id, ref trans);
-                    if (!instancia.EsReferencia || !instancia.EsDinamico || !CoincideNombre(instancia.NombreBloque, nombre))
-                        continue;
-                    BlockItem bloque;
-                    if (!bloques.TryGetValue(instancia.NombreBloque, out bloque))
-                    {
-                        bloque = new BlockItem(instancia.DBtr);
-                        bloques.Add(instancia.NombreBloque, bloque);
-                    }
-                    bloque.ListaRefs.Add(instancia);
-                }
+                    yield return id;
             }
-            return bloques;
         }
 
         /// <summary>

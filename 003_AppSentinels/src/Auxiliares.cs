@@ -55,29 +55,20 @@ namespace App.Sentinels
         internal static SortedList<string, BlockItem> asd(Database baseDatos, Transaction transaccion, string nombre)
         {
             SortedList<string, BlockItem> bloques = new SortedList<string, BlockItem>();
-            BlockTable tabla = (BlockTable)transaccion.GetObject(baseDatos.BlockTableId, OpenMode.ForRead);
-            foreach (ObjectId idRegistro in tabla)
+            foreach (ObjectId id in BlockConverter.BlockFinder.EntidadesDePresentaciones(baseDatos, transaccion))
             {
-                BlockTableRecord registro = (BlockTableRecord)transaccion.GetObject(idRegistro, OpenMode.ForRead);
-                if (!registro.IsLayout)
+                BlockReferenceInfo referencia = new BlockReferenceInfo(id, ref transaccion);
+                if (!referencia.EsDinamico || !referencia.EsReferencia || !BlockConverter.BlockFinder.CoincideNombre(referencia.NombreBloque, nombre))
                 {
                     continue;
                 }
-                foreach (ObjectId id in registro)
+                BlockItem bloque;
+                if (!bloques.TryGetValue(referencia.NombreBloque, out bloque))
                 {
-                    BlockReferenceInfo referencia = new BlockReferenceInfo(id, ref transaccion);
-                    if (!referencia.EsDinamico || !referencia.EsReferencia || !BlockConverter.BlockFinder.CoincideNombre(referencia.NombreBloque, nombre))
-                    {
-                        continue;
-                    }
-                    BlockItem bloque;
-                    if (!bloques.TryGetValue(referencia.NombreBloque, out bloque))
-                    {
-                        bloque = new BlockItem(referencia.TableRecord);
-                        bloques.Add(referencia.NombreBloque, bloque);
-                    }
-                    bloque.ListaRefs.Add(referencia);
+                    bloque = new BlockItem(referencia.TableRecord);
+                    bloques.Add(referencia.NombreBloque, bloque);
                 }
+                bloque.ListaRefs.Add(referencia);
             }
             return bloques;
         }
