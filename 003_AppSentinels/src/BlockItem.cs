@@ -138,7 +138,7 @@ namespace App.Sentinels {
         }
 
         /// <summary>
-        /// Null when mostrar is false; else the record's preview, made once and kept in icono.
+        /// Nulo si mostrar es falso; si no, la vista previa del registro, creada una vez y guardada en icono.
         /// </summary>
         public ImageSource ObtenerIcono(bool mostrar)
         {
