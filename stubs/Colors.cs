@@ -46,11 +46,9 @@ namespace Autodesk.AutoCAD.Colors
 
     public struct Transparency
     {
+        /// <summary>Nothing reads a transparency back, so the method is not kept.</summary>
         public Transparency(TransparencyMethod transparencyMethod)
         {
-            TransparencyMethod = transparencyMethod;
         }
-
-        public TransparencyMethod TransparencyMethod { get; private set; }
     }
 }

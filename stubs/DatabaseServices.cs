@@ -421,12 +421,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public BlockReference(Point3d position, ObjectId blockTableRecord)
         {
-            Position = position;
             BlockTableRecord = blockTableRecord;
             AttributeCollection = new AttributeCollection(this);
         }
 
-        public Point3d Position { get; private set; }
         public ObjectId BlockTableRecord { get; private set; }
         public AttributeCollection AttributeCollection { get; private set; }
 

@@ -1,5 +1,5 @@
 // Stand-in for AutoCAD's Autodesk.AutoCAD.Geometry namespace: only the point that block references
-// are inserted at.
+// are inserted at. Nothing reads a position, so none is kept.
 namespace Autodesk.AutoCAD.Geometry
 {
     public struct Point3d
@@ -8,13 +8,6 @@ namespace Autodesk.AutoCAD.Geometry
 
         public Point3d(double x, double y, double z)
         {
-            X = x;
-            Y = y;
-            Z = z;
         }
-
-        public double X { get; private set; }
-        public double Y { get; private set; }
-        public double Z { get; private set; }
     }
 }
