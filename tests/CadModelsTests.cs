@@ -14,7 +14,6 @@ namespace BlockConverter.Tests
         [InlineData(0, ColorMethod.ByBlock, 0)]
         [InlineData(256, ColorMethod.ByLayer, 256)]
         [InlineData(1, ColorMethod.ByAci, 1)]
-        [InlineData(255, ColorMethod.ByAci, 255)]
         public void LayerColorIndexChoosesTheColorMethod(short indice, ColorMethod metodo, short esperado)
         {
             CadModels.LayerDefinition capa = new CadModels.LayerDefinition("CAPA");

@@ -55,12 +55,12 @@ namespace BlockConverter
 
         public ImageSource Icono
         {
-            // Reads the shared static showIcons flag each time it is read. No change notification
-            // is raised when that flag changes.
+            // Reads the shared static showIcons flag each time it is read. SelectionWindow raises
+            // the change for Icono when its checkbox changes that flag.
             get { return GetIcon(AppInfo.showIcons); }
         }
 
-        private void OnPropertyChanged(string name)
+        internal void OnPropertyChanged(string name)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
         }

@@ -89,17 +89,27 @@ namespace BlockConverter
         }
 
         /// <summary>
-        /// Changing the flag does not refresh icons already drawn, because BlockItem raises no
-        /// notification for Icono.
+        /// Sets the flag, then raises the Icono change on every item so that the rows already
+        /// drawn show or hide their previews at once.
         /// </summary>
         private void CbIcoChecked(object sender, RoutedEventArgs e)
         {
             AppInfo.showIcons = true;
+            RefreshIcons();
         }
 
         private void CbIcoUnchecked(object sender, RoutedEventArgs e)
         {
             AppInfo.showIcons = false;
+            RefreshIcons();
+        }
+
+        private void RefreshIcons()
+        {
+            foreach (BlockItem bloque in blocks)
+            {
+                bloque.OnPropertyChanged("Icono");
+            }
         }
     }
 }
