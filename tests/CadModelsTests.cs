@@ -68,21 +68,21 @@ namespace BlockConverter.Tests
         }
 
         [Fact]
-        public void ObsoleteReferenceInfoReadsADynamicReferenceAndEndsTheTransaction()
+        public void ObsoleteReferenceInfoReadsADynamicReferenceInTheCallersTransaction()
         {
             Document doc = Drawing.Open();
             ObjectId[] ids = Drawing.References(doc, new DynamicBlockReferenceProperty("Distancia", 1.0), new DynamicBlockReferenceProperty("Visibilidad", "A", "A", "B"));
 
-            Transaction primera = doc.TransactionManager.StartTransaction();
-            CadModels.BlockReferenceInfo info = new CadModels.BlockReferenceInfo(ids[0]);
-            Assert.True(info.EsValido);
-            Assert.Equal("DIN", info.NombreBloque);
-            Assert.Equal(2, info.NumProps);
-            Assert.True(primera.IsDisposed);
-
-            doc.TransactionManager.StartTransaction();
-            Assert.False(new CadModels.BlockReferenceInfo(ids[1]).EsValido);
-            Assert.Null(doc.TransactionManager.TopTransaction);
+            using (Transaction trans = doc.TransactionManager.StartTransaction())
+            {
+                CadModels.BlockReferenceInfo info = new CadModels.BlockReferenceInfo(ids[0]);
+                Assert.True(info.EsValido);
+                Assert.Equal("DIN", info.NombreBloque);
+                Assert.Equal(2, info.NumProps);
+                Assert.False(new CadModels.BlockReferenceInfo(ids[1]).EsValido);
+                Assert.False(trans.IsDisposed);
+                Assert.Same(trans, doc.TransactionManager.TopTransaction);
+            }
         }
     }
 }

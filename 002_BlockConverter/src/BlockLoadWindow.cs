@@ -32,6 +32,7 @@ namespace BlockConverter
             this.transaction = transaction;
             this.stopwatch = new Stopwatch();
             this.stopwatch.Reset();
+            this.stopwatch.Start();
             this.timeoutSeconds = 60.0;
             this.tickInterval = 0x7d0;
         }
@@ -51,11 +52,19 @@ namespace BlockConverter
 
         /// <summary>
         /// Runs on a worker thread; the UI thread reads the result only through the flag polled by
-        /// the timer.
+        /// the timer. A search that throws is written on the command line and leaves no list, so
+        /// the window closes.
         /// </summary>
         private void SearchCompleted(IAsyncResult result)
         {
-            this.dynamicBlocks = BlockFinder.Search.EndInvoke(result);
+            try
+            {
+                this.dynamicBlocks = BlockFinder.Search.EndInvoke(result);
+            }
+            catch (Exception exception)
+            {
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n" + Messages.MSG_exception + exception.Message + "\n");
+            }
             this.searchCompleted = true;
         }
 
@@ -76,8 +85,8 @@ namespace BlockConverter
                         // second.
                         if (previousCount <= (int)(this.timeoutSeconds / this.tickInterval))
                         {
-                            // The stopwatch is reset but never started here, so this elapsed check
-                            // depends on code that starts it.
+                            // The stopwatch runs from the constructor, so this ends the wait once
+                            // timeoutSeconds have passed since the window was made.
                             if (this.stopwatch.Elapsed.TotalSeconds <= this.timeoutSeconds)
                             {
                                 return;
@@ -121,6 +130,8 @@ namespace BlockConverter
             TimeSpan pollInterval = new TimeSpan(0, 0, 0, 0, this.tickInterval);
             this.pollTimer.Interval = pollInterval;
             this.pollTimer.Start();
+            // Closed from the title bar, the window must not be closed again by the poll.
+            this.Closed += delegate { this.pollTimer.Stop(); };
         }
     }
 }

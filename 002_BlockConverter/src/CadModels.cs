@@ -480,8 +480,8 @@ namespace BlockConverter
                 Document mdiActiveDocument = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
                 Editor editor = mdiActiveDocument.Editor;
                 Autodesk.AutoCAD.ApplicationServices.TransactionManager transactionManager = mdiActiveDocument.TransactionManager;
-                // Needs an open top transaction; with none, trans is null and the calls below
-                // throw outside the catch.
+                // Reads inside the caller's open top transaction and leaves it open; with none,
+                // trans is null and the calls below throw past the catch.
                 Transaction trans = transactionManager.TopTransaction;
                 this.EsValido = false;
                 this.ObjId = ObjId;
@@ -501,22 +501,14 @@ namespace BlockConverter
                             this.NombreBloque = this.BTR.Name;
                             this.NombreRef = this.BlqRef.Name;
                             this.EsValido = true;
-                            // Aborts the caller's top transaction after reading, and the finally
-                            // block disposes it whatever happens, so the caller cannot keep using
-                            // it.
-                            trans.Abort();
                         }
                     }
                 }
                 catch (Autodesk.AutoCAD.Runtime.Exception exception)
                 {
                     // Only AutoCAD runtime exceptions are caught and written to the command line;
-                    // others propagate after the finally block.
+                    // others propagate.
                     editor.WriteMessage("Exception Caught: " + exception.Message);
-                }
-                finally
-                {
-                    trans.Dispose();
                 }
             }
 
