@@ -11,13 +11,15 @@ namespace BlockConverter.Tests
         [Fact]
         public void ReferenceReaderReadsDynamicReferencesAndReportsHostErrors()
         {
-            ObjectId[] ids = Drawing.References(Drawing.Open(), new DynamicBlockReferenceProperty("Distancia", 1.0));
+            DynamicBlockReferenceProperty distancia = new DynamicBlockReferenceProperty("Distancia", 1.0);
+            ObjectId[] ids = Drawing.References(Drawing.Open(), distancia);
 
             DrawingHelpers.BlockReferenceReader lector = new DrawingHelpers.BlockReferenceReader(ids[0]);
             Assert.True(lector.EsValido);
             Assert.Equal("DIN", lector.NombreBloque);
             Assert.Equal("DIN", lector.NombreRef);
             Assert.Equal(1, lector.NumProps);
+            Assert.False(new DrawingHelpers.DynamicPropertyInfo(distancia).isHidden);
 
             Assert.False(new DrawingHelpers.BlockReferenceReader(ids[1]).EsValido);
 

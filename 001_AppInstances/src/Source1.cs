@@ -172,6 +172,9 @@ namespace App.Instances
             Dpt1Timer2.Tick += new EventHandler(Dpt1TimerTick2);
             Dpt1Timer2.Interval = new TimeSpan(0, 0, 0, 0, TiempoTimer2);  // tiempo entre tics
             Dpt1Timer2.Start();
+
+            // si se cierra la ventana desde la barra de título, Timer2 no debe volver a cerrarla
+            Closed += delegate { Dpt1Timer2.Stop(); };
         }
 
         private void lanzarAsincronismo()
@@ -187,7 +190,15 @@ namespace App.Instances
 
         private void procesoTerminado(IAsyncResult resultado)
         {
-            listaBloquesDin = BlockFinder.Search.EndInvoke(resultado);
+            // una excepción de la búsqueda se escribe en la línea de comandos y no deja lista, así la ventana se cierra
+            try
+            {
+                listaBloquesDin = BlockFinder.Search.EndInvoke(resultado);
+            }
+            catch (System.Exception ex)
+            {
+                AcadApp.DocumentManager.MdiActiveDocument.Editor.WriteMessage(MensajesAdt.RecursosCyvivexFD.MSGaux1 + ex.Message);
+            }
             finalizado = true;
         }
     }
@@ -680,7 +691,7 @@ namespace App.Instances
                 this.propertyDescription = eDbo.Description;
                 this.propertyType = Convert.ToInt16(eDbo.PropertyTypeCode);
                 this.isReadOnly = Convert.ToBoolean(eDbo.ReadOnly);
-                this.isHidden = Convert.ToBoolean(eDbo.Show);
+                this.isHidden = !Convert.ToBoolean(eDbo.Show);
                 this.unitsType = eDbo.UnitsType;
                 this.defaultValue = eDbo.Value;
 
