@@ -119,13 +119,15 @@ namespace App.Sentinels {
             Selec = false;
         }
         /// <summary>
-        /// Copies the id and name from registro, which must not be null.
+        /// Copies the id and name from registro, which must not be null, and takes the selection
+        /// flag.
         /// </summary>
         public BlockItem(BlockTableRecord registro, bool seleccionado = false) : this()
         {
             TableRecord = registro;
             ObjId = TableRecord.ObjectId;
             NombreBloque = TableRecord.Name;
+            Selec = seleccionado;
         }
 
 

@@ -69,14 +69,25 @@ namespace App.Sentinels
         }
 
         /// <summary>
-        /// Metodo asincrono que una vez que termina la busqueda recoge la lista
+        /// Metodo asincrono que una vez que termina la busqueda recoge la lista.
+        /// EndInvoke se llama siempre, aunque se haya cancelado; una excepción de la búsqueda se
+        /// escribe en la línea de comandos y no deja lista.
         /// </summary>
         /// <param name="iAsync"></param>
         private void FinBusqueda(IAsyncResult iAsync)
         {
+            SortedList<string, BlockItem> lista = null;
+            try
+            {
+                lista = BlockQueryHost.asc.EndInvoke(iAsync);
+            }
+            catch (Exception ex)
+            {
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(BlockConverter.Messages.MSG_exception + ex.Message);
+            }
             if (busquedaTerminada)
                 return;
-            listaBloques = BlockQueryHost.asc.EndInvoke(iAsync);
+            listaBloques = lista;
             busquedaTerminada = ConfigValues.alf(636) != 0;
         }
 
@@ -122,6 +133,8 @@ namespace App.Sentinels
             temporizador.Tick += new EventHandler(Dpt1TimerTick2);
             temporizador.Interval = new System.TimeSpan(ConfigValues.alf(644), ConfigValues.alf(648), ConfigValues.alf(652), ConfigValues.alf(656), intervaloMilisegundos);
             temporizador.Start();
+            // Si se cierra la ventana desde la barra de título, el timer no debe volver a cerrarla
+            Closed += delegate { temporizador.Stop(); };
             IniciarBusqueda();
         }
 
