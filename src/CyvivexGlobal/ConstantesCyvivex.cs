@@ -1,7 +1,3 @@
-#region ==================================================================== Using directives
-using Autodesk.AutoCAD.Colors;
-#endregion ====== Using ==========
-
 #region ==================================================================== Namespaces, interfaces, classes
 namespace CyvivexGlobal
 {
@@ -14,19 +10,6 @@ namespace CyvivexGlobal
         internal const int ZeroColor = 0;
         internal const int Byte0 = 0;
         internal const int Byte256 = 256;
-    }
-
-    // color por defecto de una capa nueva: blanco de color verdadero
-    internal static class ColorHolder432
-    {
-        internal static Color Color
-        { get { return Color.FromColor(System.Drawing.Color.White); } }
-    }
-
-    // texto por defecto de una capa nueva
-    internal static class TextHolder060
-    {
-        internal const string Text = "";
     }
 }
 #endregion

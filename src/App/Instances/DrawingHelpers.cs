@@ -289,16 +289,16 @@ namespace App.Instances
             public LayerDefinition(string Nombre)
             {
                 this.Nombre = Nombre;
-                this.Color = ColorHolder432.Color;
+                this.Color = Color.FromColor(System.Drawing.Color.White);
                 this.Bloqueada = null;
                 this.Desactivada = null;
                 this.Inutilizada = null;
                 this.Trazar = null;
 
-                this.EstiloTrazado = TextHolder060.Text;
+                this.EstiloTrazado = string.Empty;
                 this.TipoLínea = ObjectId.Null;
                 this.LineWeightValue = LineWeight.ByLayer;
-                this.Descripción = TextHolder060.Text;
+                this.Descripción = string.Empty;
                 this.Transparencia = new Transparency(TransparencyMethod.ByLayer);
                 this._ObjId = ObjectId.Null;
             }
