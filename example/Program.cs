@@ -37,7 +37,7 @@ namespace BlockConverter.Example
             new PluginEntry().Initialize();
             using (Transaction trans = doc.TransactionManager.StartTransaction())
             {
-                SortedList<string, BlockItem> lista = BlockFinder.aib(db, trans, BlockLoadWindow.SearchPattern);
+                SortedList<string, BlockItem> lista = BlockFinder.BuscarBloques(db, trans, BlockLoadWindow.SearchPattern);
                 string informe = PluginEntry.Convertir(doc, trans, lista, bloques => true);
                 if (informe != null)
                     Console.WriteLine(informe);

@@ -24,7 +24,7 @@ namespace BlockConverter
         /// The dynamic block references of every layout (model and paper space) whose block name
         /// matches nombre, grouped by block name; empty when there are none.
         /// </summary>
-        public static SortedList<string, BlockItem> aib(Database db, Transaction trans, string nombre)
+        public static SortedList<string, BlockItem> BuscarBloques(Database db, Transaction trans, string nombre)
         {
             SortedList<string, BlockItem> bloques = new SortedList<string, BlockItem>();
             foreach (ObjectId id in EntidadesDePresentaciones(db, trans))

@@ -46,7 +46,7 @@ namespace BlockConverter
         {
             // The delegate is stored in a static field so the callback can call EndInvoke on the
             // same instance.
-            BlockFinder.Search = new BlockFinder.BlockSearch(BlockFinder.aib);
+            BlockFinder.Search = new BlockFinder.BlockSearch(BlockFinder.BuscarBloques);
             BlockFinder.Search.BeginInvoke(this.database, this.transaction, SearchPattern, new AsyncCallback(this.SearchCompleted), null);
         }
 

@@ -25,12 +25,12 @@ namespace BlockConverter.Tests
                 ObjectId xref = DrawingBuilder.AddBlock(trans, db, "DIN_X", 1);
                 ((BlockTableRecord)trans.GetObject(xref, OpenMode.ForWrite)).IsFromExternalReference = true;
 
-                SortedList<string, App.Sentinels.BlockItem> lista = BlockQueryHost.asd(db, trans, "*");
+                SortedList<string, App.Sentinels.BlockItem> lista = BlockQueryHost.BuscarBloques(db, trans, "*");
 
                 Assert.Equal(new[] { "DIN_A", "DIN_AB", "DIN_B" }, lista.Keys);
                 Assert.Equal(2, lista["DIN_A"].NumRefs);
                 Assert.True(lista["DIN_A"].ListaRefs[0].TieneCampos);
-                Assert.Equal(new[] { "DIN_A", "DIN_B" }, BlockQueryHost.asd(db, trans, "din_?").Keys);
+                Assert.Equal(new[] { "DIN_A", "DIN_B" }, BlockQueryHost.BuscarBloques(db, trans, "din_?").Keys);
             }
         }
 
@@ -40,7 +40,7 @@ namespace BlockConverter.Tests
         [InlineData(5, "5 referencias")]
         public void TextForNoneOneOrMany(int numero, string esperado)
         {
-            Assert.Equal(esperado, dm.bdh("ninguna", "una referencia", "{0} referencias", numero, numero));
+            Assert.Equal(esperado, Auxiliares.TextoSegunCantidad("ninguna", "una referencia", "{0} referencias", numero, numero));
         }
     }
 }

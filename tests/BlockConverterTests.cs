@@ -33,7 +33,7 @@ namespace BlockConverter.Tests
                 ObjectId xref = DrawingBuilder.AddBlock(trans, doc.Database, "DIN_ALINEACION_XREF", 1);
                 ((BlockTableRecord)trans.GetObject(xref, OpenMode.ForWrite)).IsFromExternalReference = true;
 
-                SortedList<string, BlockItem> lista = BlockFinder.aib(doc.Database, trans, BlockLoadWindow.SearchPattern);
+                SortedList<string, BlockItem> lista = BlockFinder.BuscarBloques(doc.Database, trans, BlockLoadWindow.SearchPattern);
 
                 Assert.Equal(new[] { "DIN_ALINEACION_1", "din_alineacion_2" }, lista.Keys);
                 Assert.Equal(2, lista["DIN_ALINEACION_1"].NumRefs);
@@ -54,7 +54,7 @@ namespace BlockConverter.Tests
                 DrawingBuilder.AddBlock(trans, db, "DIN_ALINEACION_NO", 1);
                 ObjectId contenedor = DrawingBuilder.AddBlock(trans, db, "CONTENEDOR", 0, dynamic: false);
                 ((BlockTableRecord)trans.GetObject(contenedor, OpenMode.ForWrite)).AppendEntity(new BlockReference(Point3d.Origin, anidado));
-                List<BlockItem> bloques = new List<BlockItem>(BlockFinder.aib(db, trans, BlockLoadWindow.SearchPattern).Values);
+                List<BlockItem> bloques = new List<BlockItem>(BlockFinder.BuscarBloques(db, trans, BlockLoadWindow.SearchPattern).Values);
                 bloques[2].Selec = false;
 
                 ConversionReport informe = ConversorBloques.Convertir(doc, trans, bloques);
@@ -86,7 +86,7 @@ namespace BlockConverter.Tests
             {
                 DrawingBuilder.AddBlock(trans, doc.Database, "DIN_ALINEACION_A", 2);
                 DrawingBuilder.AddBlock(trans, doc.Database, "DIN_ALINEACION_B", 1);
-                SortedList<string, BlockItem> lista = BlockFinder.aib(doc.Database, trans, BlockLoadWindow.SearchPattern);
+                SortedList<string, BlockItem> lista = BlockFinder.BuscarBloques(doc.Database, trans, BlockLoadWindow.SearchPattern);
 
                 string html = PluginEntry.Convertir(doc, trans, lista, bloques =>
                 {
@@ -119,7 +119,7 @@ namespace BlockConverter.Tests
                 Assert.Contains("No hay bloques dinámicos", linea);
 
                 DrawingBuilder.AddBlock(trans, doc.Database, "DIN_ALINEACION_A", 1);
-                SortedList<string, BlockItem> lista = BlockFinder.aib(doc.Database, trans, BlockLoadWindow.SearchPattern);
+                SortedList<string, BlockItem> lista = BlockFinder.BuscarBloques(doc.Database, trans, BlockLoadWindow.SearchPattern);
                 Assert.Null(PluginEntry.Convertir(doc, trans, lista, bloques => false));
                 Assert.True(lista.Values[0].ListaRefs[0].BlRef.IsDynamicBlock);
             }

@@ -106,7 +106,7 @@ namespace App.Instances
 
         private void lanzarAsincronismo()
         {
-            BlockFinder.Search = new BlockFinder.BlockSearch(BlockFinder.aib);
+            BlockFinder.Search = new BlockFinder.BlockSearch(BlockFinder.BuscarBloques);
             IAsyncResult ar = BlockFinder.Search.BeginInvoke(
                                     db,
                                     tr,

@@ -46,13 +46,13 @@ namespace App.Sentinels
         internal delegate SortedList<string, BlockItem> BlockQueryCallback(Database baseDatos, Transaction transaccion, string nombre);
 
         // el delegado se guarda para que la ventana pueda llamar a EndInvoke sobre él
-        internal static BlockQueryCallback asc;
+        internal static BlockQueryCallback Busqueda;
 
         /// <summary>
         /// Las referencias utilizables de bloques dinámicos de todas las presentaciones (espacio
         /// modelo y papel) cuyo nombre coincide con el patrón, agrupadas por nombre de bloque.
         /// </summary>
-        internal static SortedList<string, BlockItem> asd(Database baseDatos, Transaction transaccion, string nombre)
+        internal static SortedList<string, BlockItem> BuscarBloques(Database baseDatos, Transaction transaccion, string nombre)
         {
             SortedList<string, BlockItem> bloques = new SortedList<string, BlockItem>();
             foreach (ObjectId id in BlockConverter.BlockFinder.EntidadesDePresentaciones(baseDatos, transaccion))
@@ -77,31 +77,31 @@ namespace App.Sentinels
     internal static class AsyncStateHolder
     {
         // estado asíncrono que la ventana pasa a BeginInvoke; nadie lo lee
-        internal static object cyb;
+        internal static object Estado;
     }
 
     internal static class ElapsedChecker
     {
         // tiempo transcurrido en segundos
-        internal static double cay(Stopwatch cronometro)
+        internal static double SegundosTranscurridos(Stopwatch cronometro)
         {
             return cronometro.Elapsed.TotalSeconds;
         }
     }
 
-    internal static class dm
+    internal static class Auxiliares
     {
         /// <summary>
         /// El texto para ninguno (numero 0), uno (1) o varios, con argumentos en su formato.
         /// </summary>
-        internal static string bdh(string texto1, string texto2, string texto3, int numero, params object[] argumentos)
+        internal static string TextoSegunCantidad(string texto1, string texto2, string texto3, int numero, params object[] argumentos)
         {
             string texto = numero == 0 ? texto1 : (numero == 1 ? texto2 : texto3);
             return string.Format(CultureInfo.CurrentCulture, texto, argumentos);
         }
 
         // el programa corre en una edición 3D de AutoCAD
-        internal static bool bdj()
+        internal static bool UsoAutocad3d()
         {
             return CyvivexLoadPro.UsoConCivilCyvivexFD.UsoExeAutocad3d();
         }
@@ -110,11 +110,11 @@ namespace App.Sentinels
     /// <summary>
     /// Ventana Acerca de, con la ventana dueña que se le pasa.
     /// </summary>
-    internal sealed class Ac
+    internal sealed class AcercaDe
     {
         private readonly Window propietario;
 
-        public Ac(Window owner)
+        public AcercaDe(Window owner)
         {
             propietario = owner;
         }

@@ -73,7 +73,7 @@ namespace App.Sentinels {
                 string texto3 = ResourceStrings.alh(2630);
                 int numero = ListaRefs.Count;
                 object[] argumentos = new object[] { ListaRefs.Count };
-                return dm.bdh(texto1, texto2, texto3, numero, argumentos);
+                return Auxiliares.TextoSegunCantidad(texto1, texto2, texto3, numero, argumentos);
             }
         }
         public BlockTableRecord TableRecord

@@ -64,8 +64,8 @@ namespace App.Sentinels
         /// </summary>
         private void IniciarBusqueda()
         {
-            BlockQueryHost.asc = new BlockQueryHost.BlockQueryCallback(BlockQueryHost.asd);
-            IAsyncResult asyncres = BlockQueryHost.asc.BeginInvoke(baseDatos, transaccion, ResourceStrings.alh(3107), new System.AsyncCallback(FinBusqueda), AsyncStateHolder.cyb);
+            BlockQueryHost.Busqueda = new BlockQueryHost.BlockQueryCallback(BlockQueryHost.BuscarBloques);
+            IAsyncResult asyncres = BlockQueryHost.Busqueda.BeginInvoke(baseDatos, transaccion, ResourceStrings.alh(3107), new System.AsyncCallback(FinBusqueda), AsyncStateHolder.Estado);
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace App.Sentinels
             SortedList<string, BlockItem> lista = null;
             try
             {
-                lista = BlockQueryHost.asc.EndInvoke(iAsync);
+                lista = BlockQueryHost.Busqueda.EndInvoke(iAsync);
             }
             catch (Exception ex)
             {
@@ -102,7 +102,7 @@ namespace App.Sentinels
         {
             if (this.busquedaTerminada)
             {
-                if ((listaBloques == null) || (listaBloques.Count == 0) || ElapsedChecker.cay(cronometro) > tiempoMaximo)
+                if ((listaBloques == null) || (listaBloques.Count == 0) || ElapsedChecker.SegundosTranscurridos(cronometro) > tiempoMaximo)
                 {
                     temporizador.Stop();
                     this.DialogResult = new bool?(ConfigValues.alf(640) != 0);

@@ -83,7 +83,7 @@ namespace App.Sentinels
         private void BtAcercaClick(object sender, RoutedEventArgs e)
         {
             //abre la ventana acerca de
-            (new Ac(this.Owner)).Show();
+            (new AcercaDe(this.Owner)).Show();
         }
 
         private void BtNingunoClick(object sender, RoutedEventArgs e)

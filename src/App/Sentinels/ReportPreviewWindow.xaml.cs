@@ -34,8 +34,8 @@ namespace App.Sentinels
             // first.
             browser.Url = new Uri(ruta);
             browser.IsWebBrowserContextMenuEnabled = false;
-            // When dm.bdj() is true, print and page setup are disabled and preview stays enabled.
-            if (dm.bdj())
+            // In a 3D edition of AutoCAD, print and page setup are disabled and preview stays enabled.
+            if (Auxiliares.UsoAutocad3d())
             {
                 this.previewButton.IsEnabled = true;
                 printButton.IsEnabled = false;
@@ -59,7 +59,7 @@ namespace App.Sentinels
         private void BtPrintClick(object sender, RoutedEventArgs e)
         {
             // Under the same condition, printing goes straight out without the print dialog.
-            if (dm.bdj())
+            if (Auxiliares.UsoAutocad3d())
             {
                 browser.Print();
                 return;
