@@ -68,7 +68,7 @@ namespace BlockConverter
             this.searchCompleted = true;
         }
 
-        private void Dpt1TimerTick2(object sender, EventArgs e)
+        private void PollTimerTick(object sender, EventArgs e)
         {
             // Until the background search sets the flag, every tick returns early; a null or empty
             // result closes the window at once with DialogResult false.
@@ -100,7 +100,7 @@ namespace BlockConverter
             }
         }
 
-        private void Dpt1TimerTick1(object sender, EventArgs e)
+        private void StartTimerTick(object sender, EventArgs e)
         {
             // Stopped first so the search starts only once.
             this.startTimer.Stop();
@@ -118,14 +118,14 @@ namespace BlockConverter
         private void WindowLoaded(object sender, RoutedEventArgs e)
         {
             this.startTimer = new DispatcherTimer();
-            this.startTimer.Tick += new EventHandler(this.Dpt1TimerTick1);
+            this.startTimer.Tick += new EventHandler(this.StartTimerTick);
             // The TimeSpan arguments are days, hours, minutes, seconds and milliseconds: 110
             // milliseconds.
             TimeSpan startInterval = new TimeSpan(0, 0, 0, 0, 110);
             this.startTimer.Interval = startInterval;
             this.startTimer.Start();
             this.pollTimer = new DispatcherTimer();
-            this.pollTimer.Tick += new EventHandler(this.Dpt1TimerTick2);
+            this.pollTimer.Tick += new EventHandler(this.PollTimerTick);
             // Also days, hours, minutes, seconds, milliseconds: tickInterval milliseconds.
             TimeSpan pollInterval = new TimeSpan(0, 0, 0, 0, this.tickInterval);
             this.pollTimer.Interval = pollInterval;

@@ -19,15 +19,15 @@ namespace App.Instances
         private readonly Database db;
         private readonly Transaction tr;
         private SortedList<string, BlockItem> listaBloquesDin;
-        private System.Windows.Threading.DispatcherTimer Dpt1Timer1;
-        private System.Windows.Threading.DispatcherTimer Dpt1Timer2;
+        private System.Windows.Threading.DispatcherTimer TimerInicio;
+        private System.Windows.Threading.DispatcherTimer TimerEspera;
 
         private decimal elemGrupo;
         private bool finalizado;
 
-        private readonly System.Diagnostics.Stopwatch SWatch1;
+        private readonly System.Diagnostics.Stopwatch Cronometro;
         private readonly double TiempoMinutosGrupo;
-        private readonly int TiempoTimer2;
+        private readonly int TiempoTimerEspera;
         
         // se ejecuta al solicitar el programa
         // constructor q inicía la ventana gráfica
@@ -45,37 +45,37 @@ namespace App.Instances
             tr = dbtr;
 
             // creamos cronómetro
-            SWatch1 = new System.Diagnostics.Stopwatch();
-            SWatch1.Start();
+            Cronometro = new System.Diagnostics.Stopwatch();
+            Cronometro.Start();
 
             // calculamos numero de eventos del grupo para informar timer2
             TiempoMinutosGrupo = (double)ConstantesCyvivex.TreintaMinutos / 1000.0f;
 
-            TiempoTimer2 = ConstantesCyvivex.UnSegundo / 20;  // 20 divisiones
+            TiempoTimerEspera = ConstantesCyvivex.UnSegundo / 20;  // 20 divisiones
         }
 
-        private void Dpt1TimerTick1(object sender, EventArgs e)
+        private void TimerInicioTick(object sender, EventArgs e)
         {
-            Dpt1Timer1.Stop();
+            TimerInicio.Stop();
 
             // Lanzar Asincronismo
             lanzarAsincronismo();
         }
 
-        private void Dpt1TimerTick2(object sender, EventArgs e)
+        private void TimerEsperaTick(object sender, EventArgs e)
         {
             if (finalizado)
             {
                 if (listaBloquesDin != null && listaBloquesDin.Count != 0)
                 {
                     //el crono no se para si aún quedan elementos en el grupo y no se ha agotado el tiempo
-                    if (elemGrupo++ < (int)(TiempoMinutosGrupo / TiempoTimer2)
-                        && SWatch1.ElapsedMilliseconds <= TiempoMinutosGrupo)
+                    if (elemGrupo++ < (int)(TiempoMinutosGrupo / TiempoTimerEspera)
+                        && Cronometro.ElapsedMilliseconds <= TiempoMinutosGrupo)
                     {
                         return;
                     }
                 }
-                Dpt1Timer2.Stop();
+                TimerEspera.Stop();
                 DialogResult = true;
                 Close();
             }
@@ -86,22 +86,22 @@ namespace App.Instances
 
         private void WindowLoaded(object sender, RoutedEventArgs e)
         {
-            // definimos Timer1 que espera a iniciar el asincronismo mientras carga la ventana para q el cursor sea el de reloj de arena
+            // definimos TimerInicio que espera a iniciar el asincronismo mientras carga la ventana para q el cursor sea el de reloj de arena
 
-            Dpt1Timer1 = new System.Windows.Threading.DispatcherTimer();
-            Dpt1Timer1.Tick += new EventHandler(Dpt1TimerTick1);
-            Dpt1Timer1.Interval = new TimeSpan(0, 0, 0, 0, ConstantesCyvivex.MedioSegundo);  // tiempo entre tics
-            Dpt1Timer1.Start();
+            TimerInicio = new System.Windows.Threading.DispatcherTimer();
+            TimerInicio.Tick += new EventHandler(TimerInicioTick);
+            TimerInicio.Interval = new TimeSpan(0, 0, 0, 0, ConstantesCyvivex.MedioSegundo);  // tiempo entre tics
+            TimerInicio.Start();
 
-            // definimos Timer2 que espera que terminen los elementos
+            // definimos TimerEspera que espera que terminen los elementos
 
-            Dpt1Timer2 = new System.Windows.Threading.DispatcherTimer();
-            Dpt1Timer2.Tick += new EventHandler(Dpt1TimerTick2);
-            Dpt1Timer2.Interval = new TimeSpan(0, 0, 0, 0, TiempoTimer2);  // tiempo entre tics
-            Dpt1Timer2.Start();
+            TimerEspera = new System.Windows.Threading.DispatcherTimer();
+            TimerEspera.Tick += new EventHandler(TimerEsperaTick);
+            TimerEspera.Interval = new TimeSpan(0, 0, 0, 0, TiempoTimerEspera);  // tiempo entre tics
+            TimerEspera.Start();
 
-            // si se cierra la ventana desde la barra de título, Timer2 no debe volver a cerrarla
-            Closed += delegate { Dpt1Timer2.Stop(); };
+            // si se cierra la ventana desde la barra de título, TimerEspera no debe volver a cerrarla
+            Closed += delegate { TimerEspera.Stop(); };
         }
 
         private void lanzarAsincronismo()

@@ -98,7 +98,7 @@ namespace App.Sentinels
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Dpt1TimerTick2(object sender, EventArgs e)
+        private void TemporizadorTick(object sender, EventArgs e)
         {
             if (this.busquedaTerminada)
             {
@@ -130,7 +130,7 @@ namespace App.Sentinels
         private void WindowLoaded(object sender, System.Windows.RoutedEventArgs e)
         {
             temporizador = new DispatcherTimer();
-            temporizador.Tick += new EventHandler(Dpt1TimerTick2);
+            temporizador.Tick += new EventHandler(TemporizadorTick);
             temporizador.Interval = new System.TimeSpan(ConfigValues.alf(644), ConfigValues.alf(648), ConfigValues.alf(652), ConfigValues.alf(656), intervaloMilisegundos);
             temporizador.Start();
             // Si se cierra la ventana desde la barra de título, el timer no debe volver a cerrarla
