@@ -34,7 +34,7 @@ namespace BlockConverter
             this.stopwatch.Reset();
             this.stopwatch.Start();
             this.timeoutSeconds = 60.0;
-            this.tickInterval = 0x7d0;
+            this.tickInterval = 2000;
         }
 
         /// <summary>
@@ -78,12 +78,10 @@ namespace BlockConverter
                 {
                     if (this.dynamicBlocks.Count != 0)
                     {
-                        decimal previousCount;
-                        this.tickCount = (previousCount = this.tickCount) + 1.0M;
                         // With a 60 second timeout and a 2000 tick interval, 60 / 2000 truncates
                         // to 0, so this passes only on the first counted tick and closes on the
                         // second.
-                        if (previousCount <= (int)(this.timeoutSeconds / this.tickInterval))
+                        if (this.tickCount++ <= (int)(this.timeoutSeconds / this.tickInterval))
                         {
                             // The stopwatch runs from the constructor, so this ends the wait once
                             // timeoutSeconds have passed since the window was made.
@@ -121,14 +119,12 @@ namespace BlockConverter
             this.startTimer.Tick += new EventHandler(this.StartTimerTick);
             // The TimeSpan arguments are days, hours, minutes, seconds and milliseconds: 110
             // milliseconds.
-            TimeSpan startInterval = new TimeSpan(0, 0, 0, 0, 110);
-            this.startTimer.Interval = startInterval;
+            this.startTimer.Interval = new TimeSpan(0, 0, 0, 0, 110);
             this.startTimer.Start();
             this.pollTimer = new DispatcherTimer();
             this.pollTimer.Tick += new EventHandler(this.PollTimerTick);
             // Also days, hours, minutes, seconds, milliseconds: tickInterval milliseconds.
-            TimeSpan pollInterval = new TimeSpan(0, 0, 0, 0, this.tickInterval);
-            this.pollTimer.Interval = pollInterval;
+            this.pollTimer.Interval = new TimeSpan(0, 0, 0, 0, this.tickInterval);
             this.pollTimer.Start();
             // Closed from the title bar, the window must not be closed again by the poll.
             this.Closed += delegate { this.pollTimer.Stop(); };

@@ -159,7 +159,7 @@ namespace BlockConverter
             {
                 this.Nombre = un_texto;
                 this.AlturaTexto = 1.0;
-                this.WidthFactor2 = 1.0;
+                this.WidthFactor = 1.0;
                 this.AngOblicuo = 0.0;
                 this.Anotativo = AnnotativeStates.False;
                 // Stays Null because no member here assigns it.
@@ -214,7 +214,7 @@ namespace BlockConverter
                 }
             }
 
-            public double WidthFactor2
+            public double WidthFactor
             {
                 get
                 {
@@ -385,7 +385,7 @@ namespace BlockConverter
                 }
                 set
                 {
-                    this.lineWeight = new LineWeight?(value);
+                    this.lineWeight = value;
                 }
             }
 
@@ -479,10 +479,9 @@ namespace BlockConverter
             {
                 Document mdiActiveDocument = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
                 Editor editor = mdiActiveDocument.Editor;
-                Autodesk.AutoCAD.ApplicationServices.TransactionManager transactionManager = mdiActiveDocument.TransactionManager;
                 // Reads inside the caller's open top transaction and leaves it open; with none,
                 // trans is null and the calls below throw past the catch.
-                Transaction trans = transactionManager.TopTransaction;
+                Transaction trans = mdiActiveDocument.TransactionManager.TopTransaction;
                 this.EsValido = false;
                 this.ObjId = ObjId;
                 try
@@ -756,7 +755,7 @@ namespace BlockConverter
                 this.UnitsType = p.UnitsType;
                 this.DefaultValue = p.Value;
                 // GetAllowedValues is called twice: once to fill the list and once for the array
-                // returned by CurrentValues.
+                // returned by AllowedValuesCopy.
                 object[] values = p.GetAllowedValues();
                 int index = 0;
                 while (index < values.Length)
@@ -770,12 +769,12 @@ namespace BlockConverter
                 this.allowedValuesCopy = p.GetAllowedValues().Clone();
             }
 
-            public object[] CurrentValues
+            public object[] AllowedValuesCopy
             {
                 get
                 {
-                    // Despite the name, this returns the allowed values captured at construction,
-                    // not the current value, which is in DefaultValue.
+                    // The allowed values captured at construction; the current value is in
+                    // DefaultValue.
                     return (object[]) this.allowedValuesCopy;
                 }
             }

@@ -49,7 +49,7 @@ namespace App.Instances
             Cronometro.Start();
 
             // calculamos numero de eventos del grupo para informar timer2
-            TiempoMinutosGrupo = (double)ConstantesCyvivex.TreintaMinutos / 1000.0f;
+            TiempoMinutosGrupo = (double)ConstantesCyvivex.TreintaMinutos / ConstantesCyvivex.UnSegundo;
 
             TiempoTimerEspera = ConstantesCyvivex.UnSegundo / 20;  // 20 divisiones
         }
@@ -107,7 +107,7 @@ namespace App.Instances
         private void lanzarAsincronismo()
         {
             BlockFinder.Search = new BlockFinder.BlockSearch(BlockFinder.BuscarBloques);
-            IAsyncResult ar = BlockFinder.Search.BeginInvoke(
+            BlockFinder.Search.BeginInvoke(
                                     db,
                                     tr,
                                     "*U*",

@@ -321,11 +321,11 @@ namespace App.Instances
                         _ColorValor = value;
                         switch (_ColorValor)
                         {
-                            case ((int)ConstantesCyvivex.Byte256):
+                            case ConstantesCyvivex.Byte256:
                                 _Color = Color.FromColorIndex(ColorMethod.ByLayer, 0);
                                 break;
 
-                            case ((int)ConstantesCyvivex.Byte0):
+                            case ConstantesCyvivex.Byte0:
                                 _Color = Color.FromColorIndex(ColorMethod.ByBlock, 0);
                                 break;
 
@@ -505,9 +505,9 @@ namespace App.Instances
                 this.propertyId = eDbo.BlockId;
                 this.propertyName = eDbo.PropertyName;
                 this.propertyDescription = eDbo.Description;
-                this.propertyType = Convert.ToInt16(eDbo.PropertyTypeCode);
-                this.isReadOnly = Convert.ToBoolean(eDbo.ReadOnly);
-                this.isHidden = !Convert.ToBoolean(eDbo.Show);
+                this.propertyType = eDbo.PropertyTypeCode;
+                this.isReadOnly = eDbo.ReadOnly;
+                this.isHidden = !eDbo.Show;
                 this.unitsType = eDbo.UnitsType;
                 this.defaultValue = eDbo.Value;
 

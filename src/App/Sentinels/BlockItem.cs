@@ -68,12 +68,8 @@ namespace App.Sentinels {
         {
             get
             {
-                string texto1 = ResourceStrings.alh(2496);
-                string texto2 = ResourceStrings.alh(2563);
-                string texto3 = ResourceStrings.alh(2630);
-                int numero = ListaRefs.Count;
-                object[] argumentos = new object[] { ListaRefs.Count };
-                return Auxiliares.TextoSegunCantidad(texto1, texto2, texto3, numero, argumentos);
+                return Auxiliares.TextoSegunCantidad(ResourceStrings.alh(2496), ResourceStrings.alh(2563), ResourceStrings.alh(2630),
+                    ListaRefs.Count, ListaRefs.Count);
             }
         }
         public BlockTableRecord TableRecord

@@ -65,7 +65,7 @@ namespace App.Sentinels
         private void IniciarBusqueda()
         {
             BlockQueryHost.Busqueda = new BlockQueryHost.BlockQueryCallback(BlockQueryHost.BuscarBloques);
-            IAsyncResult asyncres = BlockQueryHost.Busqueda.BeginInvoke(baseDatos, transaccion, ResourceStrings.alh(3107), new System.AsyncCallback(FinBusqueda), AsyncStateHolder.Estado);
+            BlockQueryHost.Busqueda.BeginInvoke(baseDatos, transaccion, ResourceStrings.alh(3107), new System.AsyncCallback(FinBusqueda), AsyncStateHolder.Estado);
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace App.Sentinels
                 if ((listaBloques == null) || (listaBloques.Count == 0) || ElapsedChecker.SegundosTranscurridos(cronometro) > tiempoMaximo)
                 {
                     temporizador.Stop();
-                    this.DialogResult = new bool?(ConfigValues.alf(640) != 0);
+                    this.DialogResult = ConfigValues.alf(640) != 0;
                     this.Close();
                 }
             }
@@ -150,7 +150,7 @@ namespace App.Sentinels
                 {
                     temporizador.Stop();
                 }
-                this.DialogResult = new bool?(ConfigValues.alf(668) != 0);
+                this.DialogResult = ConfigValues.alf(668) != 0;
                 this.Close();
             }
         }

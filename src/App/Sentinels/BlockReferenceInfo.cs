@@ -76,8 +76,7 @@ namespace App.Sentinels
             {
                 foreach (ObjectId idAtributo in BlRef.AttributeCollection)
                 {
-                    AttributeReference atributo;
-                    atributo = tr.GetObject(idAtributo, OpenMode.ForRead, true, true) as AttributeReference;
+                    AttributeReference atributo = tr.GetObject(idAtributo, OpenMode.ForRead, true, true) as AttributeReference;
                     // One attribute with fields is enough to flag the whole reference.
                     if (atributo.HasFields)
                     {

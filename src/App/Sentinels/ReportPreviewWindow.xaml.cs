@@ -19,10 +19,9 @@ namespace App.Sentinels
         }
         public ReportPreviewWindow(string informe) : this()
         {
-            string ruta;
             // The file name comes from one resource entry, and append is false, so each report
             // overwrites the previous one in the temp folder.
-            ruta = System.IO.Path.Combine(System.IO.Path.GetTempPath(), ResourceStrings.alh(3098));
+            string ruta = System.IO.Path.Combine(System.IO.Path.GetTempPath(), ResourceStrings.alh(3098));
             // Encoding.UTF8 makes StreamWriter write a byte-order mark before the text.
             using (System.IO.StreamWriter escritor = new System.IO.StreamWriter(ruta, false, System.Text.Encoding.UTF8))
             {
