@@ -756,13 +756,9 @@ namespace BlockConverter
                 this.DefaultValue = p.Value;
                 // GetAllowedValues is called twice: once to fill the list and once for the array
                 // returned by AllowedValuesCopy.
-                object[] values = p.GetAllowedValues();
-                int index = 0;
-                while (index < values.Length)
+                foreach (object item in p.GetAllowedValues())
                 {
-                    object item = values[index];
                     this.allowedValues.Add(item);
-                    index++;
                 }
                 // Clone gives a shallow array copy; changing this array does not change
                 // AllowedValues, but the elements are shared.

@@ -19,18 +19,10 @@ namespace BlockConverter
             string reportPath = Path.Combine(HostApplicationServices.Current.UserDataFolder, "lsp.htm");
             // Encoding.Default writes the system ANSI code page; the HTML should declare a
             // matching charset.
-            StreamWriter writer = new StreamWriter(reportPath, false, Encoding.Default);
-            try
+            using (StreamWriter writer = new StreamWriter(reportPath, false, Encoding.Default))
             {
                 writer.WriteLine(html);
                 writer.Flush();
-            }
-            finally
-            {
-                if (writer != null)
-                {
-                    writer.Dispose();
-                }
             }
             // Navigation starts only after the writer is disposed, so the browser reads the
             // complete file.
