@@ -8,8 +8,8 @@ namespace CyvivexGlobal
         internal const int UnSegundo = 1000;  // milisegundos
         internal const int MedioSegundo = 500;  // milisegundos
         internal const int ZeroColor = 0;
-        internal const int Byte0 = 0;
-        internal const int Byte256 = 256;
+        internal const int ColorPorBloque = 0;
+        internal const int ColorPorCapa = 256;
     }
 }
 #endregion

@@ -312,7 +312,7 @@ namespace App.Instances
                 get => _ColorValor;
                 set
                 {
-                    if (value < ConstantesCyvivex.ZeroColor || value > ConstantesCyvivex.Byte256)
+                    if (value < ConstantesCyvivex.ZeroColor || value > ConstantesCyvivex.ColorPorCapa)
                     {
                         throw new Autodesk.AutoCAD.Runtime.Exception(ErrorStatus.OutOfRange);
                     }
@@ -321,11 +321,11 @@ namespace App.Instances
                         _ColorValor = value;
                         switch (_ColorValor)
                         {
-                            case ConstantesCyvivex.Byte256:
+                            case ConstantesCyvivex.ColorPorCapa:
                                 _Color = Color.FromColorIndex(ColorMethod.ByLayer, 0);
                                 break;
 
-                            case ConstantesCyvivex.Byte0:
+                            case ConstantesCyvivex.ColorPorBloque:
                                 _Color = Color.FromColorIndex(ColorMethod.ByBlock, 0);
                                 break;
 
