@@ -1,7 +1,6 @@
 #region ==================================================================== Using directives, global objects, help
 using System;
 using System.Collections.Generic;
-using System.Windows;
 using System.Windows.Controls;
 
 using Autodesk.AutoCAD.Runtime;
@@ -12,9 +11,7 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
 
 using CyvivexGlobal;
-using CyvivexLoadPro;
 using FuncionesPropias;
-using BlockConverter;
 
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Application;
 #endregion ====== Using, global ==========
