@@ -48,7 +48,7 @@ namespace App.Instances
             Cronometro = new System.Diagnostics.Stopwatch();
             Cronometro.Start();
 
-            // calculamos numero de eventos del grupo para informar timer2
+            // calculamos numero de eventos del grupo para informar TimerEspera
             TiempoMinutosGrupo = (double)ConstantesCyvivex.TreintaMinutos / ConstantesCyvivex.UnSegundo;
 
             TiempoTimerEspera = ConstantesCyvivex.UnSegundo / 20;  // 20 divisiones
